@@ -23,7 +23,7 @@ static class Program
         T_RexControl rex = Scenes.TRex(0);
         Scenes.MainCamera(rex.transform);
         Meat meat = Scenes.Meat(15);
-        Input.mousePosition = new Vector3(Screen.width * 0.8f, Screen.height / 2);
+        Input.mousePosition = new Vector3(Screen.width * 0.8f, 300);
         Input.mouseButtons[0] = true;
         Engine.Run(1f);
         Input.mouseButtons[0] = false;

@@ -62,6 +62,7 @@ public class BridgeTests : GameTest
         Assert.Equal(Vector3.zero, gear.bridge.transform.localPosition);
         Near(0, gear.bigGear.transform.localRotation.eulerAngles.z);
         Assert.Equal(2, Played("small_gear_loop"));
+        Assert.Equal(2, Played("small_gear_loop", "stop"));
     }
 
     [Fact]

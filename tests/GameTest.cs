@@ -21,9 +21,9 @@ public abstract class GameTest : IDisposable
 
     public void Dispose() { Console.SetOut(console); }
 
-    protected int Played(string sound)
+    protected int Played(string sound, string what = "play")
     {
-        return log.ToString().Split('\n').Count(l => l.TrimEnd().StartsWith("Sound play: " + sound));
+        return log.ToString().Split('\n').Count(l => l.StartsWith("Sound " + what + ": " + sound));
     }
 
     protected static void Run(float seconds) { Engine.Run(seconds); }

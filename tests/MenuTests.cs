@@ -47,7 +47,10 @@ public class MenuTests : GameTest
         Assert.Equal("animation3", flag.buttonAnim.AnimationName);
         Assert.False(flag.buttonAnim.state.GetCurrent(0).Loop);
         Assert.Equal(1, Played("stage_click"));
-        Run(1.1f);
+        Run(0.06f);
+        Assert.NotEqual(Vector3.zero, flag.headAnim.transform.localPosition);
+        Run(1.04f);
+        Assert.Equal(Vector3.zero, flag.headAnim.transform.localPosition);
         Assert.Equal("", Application.loadedLevelName);
         Run(0.2f);
         Assert.Equal(level, Application.loadedLevelName);

@@ -40,6 +40,8 @@ public class SwitchTests : GameTest
         rocker.gameObject.SendMessage("OnPress", true);
         Assert.False(rocker.collider2D.enabled);
         Assert.Equal(T_RexControl.ControlMode.SystemControl, rex._controlMode);
+        Run(0.1f);
+        Near(1.2f, rocker.bar.transform.localScale.x);
         for (int i = 0; i < 500 && rex._playerState != T_RexControl.PlayerState.OpenSwitch; i++) Run(0.02f);
         Run(1f);
         Assert.Equal("ladongyaogan1", rex._sA.AnimationName);
@@ -47,6 +49,7 @@ public class SwitchTests : GameTest
         Assert.Equal(1, rex.transform.localScale.x);
         Run(seconds);
         Assert.Equal(30, rocker.bar.transform.localRotation.eulerAngles.z);
+        Assert.Equal(Vector3.one, rocker.bar.transform.localScale);
         Assert.Equal(T_RexControl.ControlMode.PlayerControl, rex._controlMode);
         Assert.Equal("huxi", rex._sA.AnimationName);
         Assert.False(rex.rigidbody2D.isKinematic);

@@ -6,8 +6,11 @@ using UnityEngine;
 public abstract class UITweener : MonoBehaviour
 {
     public float duration = 1f;
+    public Vector3 from, to;
     float factor;
     int direction = 1;
+
+    protected abstract Vector3 value { get; set; }
 
     public void PlayForward() { direction = 1; enabled = true; }
 
@@ -17,18 +20,18 @@ public abstract class UITweener : MonoBehaviour
     {
         factor += duration > 0 ? direction * Time.deltaTime / duration : direction;
         factor = factor < 0 ? 0 : factor > 1 ? 1 : factor;
-        Sample(factor);
+        value = from * (1 - factor) + to * factor;
         if (factor == (direction > 0 ? 1 : 0)) enabled = false;
     }
 
-    protected abstract void Sample(float f);
-
-    // The object's tween of that kind, added the first time, played from its start.
-    protected static T Begin<T>(GameObject go, float duration) where T : UITweener, new()
+    // The object's tween of that kind, added the first time, played from the current value.
+    protected static T Begin<T>(GameObject go, float duration, Vector3 to) where T : UITweener, new()
     {
         T tween = go.GetComponent<T>();
         if (tween == null) tween = go.AddComponent<T>();
         tween.duration = duration;
+        tween.from = tween.value;
+        tween.to = to;
         tween.factor = 0;
         tween.PlayForward();
         return tween;
@@ -37,46 +40,24 @@ public abstract class UITweener : MonoBehaviour
 
 public class TweenPosition : UITweener
 {
-    public Vector3 from, to;
+    protected override Vector3 value { get { return transform.localPosition; } set { transform.localPosition = value; } }
 
-    protected override void Sample(float f) { transform.localPosition = from * (1 - f) + to * f; }
-
-    public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
-    {
-        TweenPosition tween = Begin<TweenPosition>(go, duration);
-        tween.from = go.transform.localPosition;
-        tween.to = pos;
-        return tween;
-    }
+    public static TweenPosition Begin(GameObject go, float duration, Vector3 pos) { return Begin<TweenPosition>(go, duration, pos); }
 }
 
 public class TweenScale : UITweener
 {
-    public Vector3 from = Vector3.one, to = Vector3.one;
+    public TweenScale() { from = to = Vector3.one; }
 
-    protected override void Sample(float f) { transform.localScale = from * (1 - f) + to * f; }
+    protected override Vector3 value { get { return transform.localScale; } set { transform.localScale = value; } }
 
-    public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
-    {
-        TweenScale tween = Begin<TweenScale>(go, duration);
-        tween.from = go.transform.localScale;
-        tween.to = scale;
-        return tween;
-    }
+    public static TweenScale Begin(GameObject go, float duration, Vector3 scale) { return Begin<TweenScale>(go, duration, scale); }
 }
 
 // Turns the local rotation through the Euler angles from 'from' to 'to'.
 public class TweenRotation : UITweener
 {
-    public Vector3 from, to;
+    protected override Vector3 value { get { return transform.localRotation.eulerAngles; } set { transform.localRotation = Quaternion.Euler(value); } }
 
-    protected override void Sample(float f) { transform.localRotation = Quaternion.Euler(from * (1 - f) + to * f); }
-
-    public static TweenRotation Begin(GameObject go, float duration, Quaternion rot)
-    {
-        TweenRotation tween = Begin<TweenRotation>(go, duration);
-        tween.from = go.transform.localRotation.eulerAngles;
-        tween.to = rot.eulerAngles;
-        return tween;
-    }
+    public static TweenRotation Begin(GameObject go, float duration, Quaternion rot) { return Begin<TweenRotation>(go, duration, rot.eulerAngles); }
 }

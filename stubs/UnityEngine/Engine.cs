@@ -54,7 +54,7 @@ namespace UnityEngine
             levelToLoad = null;
             now = 0;
             frame = 0;
-            Time.time = Time.deltaTime = 0;
+            Time.deltaTime = 0;
             Input.anyKeyDown = false;
             Input.mouseButtons = new bool[3];
             Application.loadedLevelName = "";
@@ -70,7 +70,6 @@ namespace UnityEngine
             frame++;
             now += deltaTime;
             Time.deltaTime = deltaTime;
-            Time.time = (float)now;
             foreach (MonoBehaviour b in Behaviours(false))
                 if (!b.awoken) { b.awoken = true; Call(b, "Awake", null); }
             foreach (MonoBehaviour b in Behaviours(false))

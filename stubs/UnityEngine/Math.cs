@@ -52,7 +52,6 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float time;
         public static float deltaTime;
     }
 
@@ -68,7 +67,6 @@ namespace UnityEngine
     public static class Screen
     {
         public static int width = 1024;
-        public static int height = 768;
     }
 
     public static class Debug
