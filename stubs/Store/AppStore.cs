@@ -10,7 +10,7 @@ public static class AppStore
 
     public static void Buy(string productId, System.Action<bool> onPurchased)
     {
-        Debug.Log("Store: purchase of " + productId + (owned ? " done" : " failed"));
-        onPurchased(owned);
+        Debug.Log("Store: purchase of " + productId + " failed");
+        onPurchased(false);
     }
 }

@@ -42,7 +42,7 @@ namespace UnityEngine
         internal static string levelToLoad;
         internal static double now;
         internal static int frame;
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(System.Type, string), MethodInfo> methods = new Dictionary<(System.Type, string), MethodInfo>();
 
         // Forgets the whole world, as a new start of the game would.
         public static void Reset()
@@ -111,22 +111,22 @@ namespace UnityEngine
             }
         }
 
+        // Checked as each one's turn comes, so that what an earlier one destroys or turns off is passed over.
         static IEnumerable<MonoBehaviour> Behaviours(bool started)
         {
-            return objects.ToArray().Where(o => o.activeInHierarchy).SelectMany(o => o.components.ToArray()).OfType<MonoBehaviour>()
-                .Where(b => !b.destroyed && (!started || b.started && b.enabled));
+            return objects.ToArray().SelectMany(o => o.components.ToArray()).OfType<MonoBehaviour>()
+                .Where(b => !b.destroyed && b.gameObject.activeInHierarchy && (!started || b.started && b.enabled));
         }
 
         static void Send(string message)
         {
-            foreach (MonoBehaviour b in Behaviours(true))
-                if (!b.destroyed && b.gameObject.activeInHierarchy) Call(b, message, null);
+            foreach (MonoBehaviour b in Behaviours(true)) Call(b, message, null);
         }
 
         // Finds the message by name on the class or its base classes, private ones included.
         internal static object Call(MonoBehaviour b, string name, object value)
         {
-            string key = b.GetType().FullName + "." + name;
+            (System.Type, string) key = (b.GetType(), name);
             MethodInfo m;
             if (!methods.TryGetValue(key, out m))
             {
@@ -136,15 +136,8 @@ namespace UnityEngine
                 methods[key] = m;
             }
             if (m == null) return null;
-            try
-            {
-                return m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { value });
-            }
-            catch (TargetInvocationException e)
-            {
-                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-                return null;
-            }
+            object[] args = m.GetParameters().Length == 0 ? null : new[] { value };
+            return m.Invoke(b, BindingFlags.DoNotWrapExceptions, null, args, null);
         }
 
         static void DestroyNow(Object obj)

@@ -22,12 +22,8 @@ namespace UnityEngine
 
         public static void Destroy(Object obj, float t = 0f) { Engine.destroys.Add(new KeyValuePair<Object, double>(obj, Engine.now + t)); }
 
-        public static void DontDestroyOnLoad(Object target)
-        {
-            Transform t = target is GameObject ? ((GameObject)target).transform : ((Component)target).transform;
-            while (t.parent != null) t = t.parent;
-            t.gameObject.keep = true;
-        }
+        // Keeps a root object when a level loads.
+        public static void DontDestroyOnLoad(Object target) { ((GameObject)target).keep = true; }
     }
 
     public class GameObject : Object
