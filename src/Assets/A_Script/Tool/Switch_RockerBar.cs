@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 /// <summary>
-/// Switch_ROcker script, when young T-Rex play on rocker, system will 
+/// Switch_RockerBar script, when young T-Rex play on rocker, system will 
 /// control player automatically go to rocker position, and rotation
 /// T-Rex body and corresponding rocker. And target cage control.
 /// </summary>
