@@ -20,15 +20,15 @@ public class Switch_RockerBar : MonoBehaviour {
 	GameObject TRex;
 	T_RexControl TRC;
 	[HideInInspector]
-	public Vector3 playerPos;
+	public Vector3 cameraPosition;
 	bool isOpen;
-	Vector2 p;
+	Vector2 pullPosition;
 	
 	public GameObject m_cage;
 
 	// Use this for initialization
 	void Start () {
-		p = new Vector2(transform.position.x -6.3f,transform.position.y -1);
+		pullPosition = new Vector2(transform.position.x -6.3f,transform.position.y -1);
 		UIEventListener.Get(gameObject).onPress += delegate(GameObject go, bool isDown) {
 			if(isDown)
 			{
@@ -52,13 +52,13 @@ public class Switch_RockerBar : MonoBehaviour {
 	void Update () {
 		if(isOpen)
 		{
-			if(TRex.transform.position.x  <= p.x - 0.05f)
+			if(TRex.transform.position.x  <= pullPosition.x - 0.05f)
 			{
 				TRC._moveDirection = T_RexControl.MoveDirection.Right;
 				TRC._moveMode = T_RexControl.MoveMode.Run;
 				TRC._playerState = T_RexControl.PlayerState.Moving;
 				haveVoice = true;
-			}else if(TRex.transform.position.x  >= p.x + 10f)
+			}else if(TRex.transform.position.x  >= pullPosition.x + 10f)
 			{
 				TRC._moveDirection = T_RexControl.MoveDirection.Left;
 				TRC._moveMode = T_RexControl.MoveMode.Run;
@@ -67,8 +67,8 @@ public class Switch_RockerBar : MonoBehaviour {
 			}
 			else
 			{
-				if(TRex.transform.position.x  < p.x + 10f
-				   &&TRex.transform.position.x >= p.x +0.05f )
+				if(TRex.transform.position.x  < pullPosition.x + 10f
+				   &&TRex.transform.position.x >= pullPosition.x +0.05f )
 				{
 					if(TRex.transform.localScale.x == 1)
 					{
@@ -103,9 +103,9 @@ public class Switch_RockerBar : MonoBehaviour {
 		TRC.transform.localScale = new Vector3(1,1,1);
 		TRex.transform.rigidbody2D.isKinematic = true;
 		Vector2 TRexP = TRex.transform.position;
-		playerPos = Camera.main.transform.position;
+		cameraPosition = Camera.main.transform.position;
 		yield return new WaitForSeconds(0.02f);
-		TweenPosition.Begin(TRex,0.2f,p);
+		TweenPosition.Begin(TRex,0.2f,pullPosition);
 		TRC._sA.AnimationName = "ladongyaogan1";
 		yield return new WaitForSeconds(0.69f);
 		App.MgrAudio.Play("rotate_down",false,1f,1f);

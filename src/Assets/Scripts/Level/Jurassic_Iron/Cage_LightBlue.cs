@@ -17,7 +17,7 @@ public class Cage_LightBlue : MonoBehaviour
 
     public IEnumerator CageOpen()
     {
-        cameraPosition = _barSwitch.playerPos;
+        cameraPosition = _barSwitch.cameraPosition;
         m_Camera.GetComponent<FollowTarget>().isFollow = false;
         TweenPosition.Begin(m_Camera, 1.5f, cameraPosition + new Vector3(cameraMoveDis, 0, 0));
         yield return new WaitForSeconds(2f);

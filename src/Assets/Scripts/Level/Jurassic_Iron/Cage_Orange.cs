@@ -24,7 +24,7 @@ public class Cage_Orange : MonoBehaviour
     //门打开
     public IEnumerator OpenDoor()
     {
-        cameraPosition = _barSwitch.playerPos;
+        cameraPosition = _barSwitch.cameraPosition;
         m_Camera.GetComponent<FollowTarget>().isFollow = false;
         TweenPosition.Begin(m_Camera, 1, cameraPosition + new Vector3(cameraMoveDis, 0, 0));
         yield return new WaitForSeconds(1.2f);
