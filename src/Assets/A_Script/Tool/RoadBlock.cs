@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class RoadBlock : MonoBehaviour {
 
-	int num,d;
+	int touchCount,direction;
 	// Use this for initialization
 	void Start () {
 		Collider2DEvent.Get(gameObject).Event_ColliderEnter2D += delegate(GameObject go, Collision2D other) {
@@ -17,21 +17,21 @@ public class RoadBlock : MonoBehaviour {
 
 				if(other.rigidbody.velocity.x > 1f)
 				{
-					d = 1;
+					direction = 1;
 				}else if(other.rigidbody.velocity.x < -1f)
 				{
-					d = -1;
+					direction = -1;
 				}
 
-				if(num == 0)
+				if(touchCount == 0)
 				{
-					num ++;
-					rigidbody2D.AddRelativeForce(new Vector2(2 * d ,3));
+					touchCount ++;
+					rigidbody2D.AddRelativeForce(new Vector2(2 * direction ,3));
 				}
 				else 
 				{
 					gameObject.collider2D.enabled = false;
-					rigidbody2D.AddRelativeForce(new Vector2(Random.Range(2 * d,4 * d),
+					rigidbody2D.AddRelativeForce(new Vector2(Random.Range(2 * direction,4 * direction),
 					                                         Random.Range(2,4)));
 
 					App.MgrTool.YieldMethod(3f,delegate() {
