@@ -8,8 +8,7 @@ public class Fireworks : MonoBehaviour {
 		Collider2DEvent.Get(gameObject).Event_TriggerEnter2D += delegate(GameObject go, Collider2D other) {
 			if(other.tag == "Player")
 			{
-				int r = Random.Range(1,4);
-				App.MgrAudio.MultPlay("fireworks_" + r, 1f, 1f);
+				App.MgrAudio.MultPlay("fireworks_" + Random.Range(1,4), 1f, 1f);
 				_particle.Play(true);
 			}
 		};

@@ -103,8 +103,7 @@ public class Meat : MonoBehaviour {
 	{
 		TRC._sA.AnimationName = "chi";
 		yield return new WaitForSeconds(0.4f);
-		string[] eatV = new string[]{"dinosaur_eat_1","dinosaur_eat_2","dinosaur_eat_3"};
-		App.MgrAudio.RandomPlay(eatV,false);
+		App.MgrAudio.RandomPlay(new string[]{"dinosaur_eat_1","dinosaur_eat_2","dinosaur_eat_3"},false);
 		yield return new WaitForSeconds(0.1f);
 		gameObject.transform.parent = eatPosition;
 		TweenPosition.Begin(gameObject,0.4f, Vector3.zero);

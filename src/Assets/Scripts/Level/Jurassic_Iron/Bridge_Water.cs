@@ -17,8 +17,7 @@ public class Bridge_Water : MonoBehaviour
         {
             if (other.gameObject.tag == "Player" && other.gameObject.GetComponent<T_RexControl>()._playerState == T_RexControl.PlayerState.Jump)
             {
-                int land_voice = Random.Range(1, 3);
-                App.MgrAudio.Play("dinosaur_land_" + land_voice, false, 1f, 1f);
+                App.MgrAudio.Play("dinosaur_land_" + Random.Range(1, 3), false, 1f, 1f);
                 App.MgrTool.YieldMethod(0.1f, () =>
                 {
                     App.MgrAudio.Play("dinosaue_jump_water", false, 1f, 1f);

@@ -85,8 +85,7 @@ public class DinosaurAI : MonoBehaviour
     //Idle
     void Idle()
     {
-        int a = Random.Range(1, 4);
-        switch (a)
+        switch (Random.Range(1, 4))
         {
             case 1:
                 _sA.state.AddAnimation(0, _dAnimation.idle_1, true, 0f);
