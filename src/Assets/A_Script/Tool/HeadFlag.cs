@@ -32,7 +32,7 @@ public class HeadFlag : MonoBehaviour {
 		yield return new WaitForSeconds(delayTime);
 		if(isLock)
 		{
-			lockHeadAnim.gameObject.transform.localScale 
+			lockHeadAnim.transform.localScale 
 				= new Vector3(headAnim.transform.localScale.x,1,1);
 			lockHeadAnim.enabled = true;
 			lockHeadAnim.AnimationName = _headAnimationName.show;
@@ -40,7 +40,7 @@ public class HeadFlag : MonoBehaviour {
 		}
 		else
 		{
-			headAnim.gameObject.transform.localScale 
+			headAnim.transform.localScale 
 				= new Vector3(headAnim.transform.localScale.x,1,1);
 			headAnim.enabled = true;
 			headAnim.AnimationName = _headAnimationName.show;

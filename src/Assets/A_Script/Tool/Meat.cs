@@ -131,7 +131,7 @@ public class Meat : MonoBehaviour {
 
 	public void MeatCanClick()
 	{
-		m_Meat.gameObject.collider2D.enabled = true;
-		m_Meat.gameObject.GetComponent<TweenScale>().PlayForward();
+		m_Meat.collider2D.enabled = true;
+		m_Meat.GetComponent<TweenScale>().PlayForward();
 	}
 }

@@ -101,7 +101,7 @@ public class Switch_RockerBar : MonoBehaviour {
 	IEnumerator OpenSwitch()
 	{
 		TRC.transform.localScale = new Vector3(1,1,1);
-		TRex.transform.rigidbody2D.isKinematic = true;
+		TRex.rigidbody2D.isKinematic = true;
 		Vector2 TRexP = TRex.transform.position;
 		cameraPosition = Camera.main.transform.position;
 		yield return new WaitForSeconds(0.02f);
@@ -128,7 +128,7 @@ public class Switch_RockerBar : MonoBehaviour {
 		TRC._sA.AnimationName = "huxi";
 		TweenPosition.Begin(TRex,0.7f,TRexP);
 		yield return new WaitForSeconds(0.7f);
-		TRex.transform.rigidbody2D.isKinematic = false;
+		TRex.rigidbody2D.isKinematic = false;
 		
 	}
 

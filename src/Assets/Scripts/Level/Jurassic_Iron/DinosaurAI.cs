@@ -134,12 +134,12 @@ public class DinosaurAI : MonoBehaviour
         if (_dinosaurKind == DinosaurKind.Pterosauria)
         {
             _sA.AnimationName = _dAnimation.runPrepare;
-            dVelocity = new Vector2(3f * (-1f * gameObject.transform.localScale.x), 2f);
+            dVelocity = new Vector2(-3f * gameObject.transform.localScale.x, 2f);
             //爬升
             App.MgrTool.YieldMethod(0.6f, () =>
             {
                 _sA.AnimationName = _dAnimation.run;
-                dVelocity = new Vector2(5f * (-1f * gameObject.transform.localScale.x), 4f);
+                dVelocity = new Vector2(-5f * gameObject.transform.localScale.x, 4f);
                 StartCoroutine(WingVoice());
             });
         }
