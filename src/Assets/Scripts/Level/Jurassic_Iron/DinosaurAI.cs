@@ -25,8 +25,8 @@ public class DinosaurAI : MonoBehaviour
     {
         Protoceratops = 0,          //原角龙
         Pterosauria = 1,            //翼龙  
-        Chasmosaurus = 2,           //裂齿龙
-        Pachycephalosaurus = 3      //头龙
+        Chasmosaurus = 2,           //开角龙
+        Pachycephalosaurus = 3      //肿头龙
     }
 
     public SkeletonAnimation _sA;
